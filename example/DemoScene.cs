@@ -2,10 +2,12 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using static Inventar.GOTypes;
 
 // The scene a level would hold, built in code and wired as the editor does.
 public class DemoScene
 {
+    public Inventar inventar;
     public GameObject player, far, battery, key, bomb, radio, final, loading;
     public Material clouds;
     public Text appName, messages, distance;
@@ -28,55 +30,48 @@ public class DemoScene
         return pickup.gameObject;
     }
 
-    public static DemoScene Build()
+    public DemoScene()
     {
         Engine.NewScene();
-        var asset = ScriptableObject.CreateInstance<GameContentAsset>();
-        asset.iconRadioStation = new Sprite();
-        asset.icons = new[] { new Sprite(), new Sprite(), new Sprite() };
-        Resources.assets["GameContentAsset"] = asset;
-
-        var s = new DemoScene();
-        s.player = Make<Inventar>("Player", null, 0, 0, typeof(Collider)).gameObject;
-        s.player.tag = "Player";
-        s.camera = Make<Camera>("Main Camera", s.player.transform).transform;
-        s.camera.gameObject.tag = "MainCamera";
-        s.far = Make<DZLodSystem>("Far House", null, 0, 100).gameObject;
-        s.clouds = Make<Renderer>("Clouds", null, 0, 0, typeof(MoveCloudes)).sharedMaterial = new Material();
-        s.battery = Pickup("Battery", 0, 10, Inventar.GOTypes.Charged_Battery);
-        s.key = Pickup("Key", -5, 5, Inventar.GOTypes.Silver_Key);
-        s.bomb = Pickup("Bomb", 20, 0, Inventar.GOTypes.Bomb_with_a_clock);
-        s.final = new GameObject("Final Cat Scene");
-        var radio = Make<RadioStationInteractive>("Radio", null, -10, 0, typeof(Collider));
-        Engine.Set(radio, "_finalCatScene", s.final.transform);
-        s.radio = radio.gameObject;
-        s.pointA = Make<SavePoint>("Save A", null, 0, 20, typeof(Collider));
-        s.pointB = Make<SavePoint>("Save B", null, 0, -20, typeof(Collider));
-        Engine.Set(s.pointA, "_activateOther", new[] { s.pointB });
-        Engine.Set(s.pointB, "_activateOther", new[] { s.pointA });
+        Resources.assets["GameContentAsset"] = new GameContentAsset { iconRadioStation = new(), icons = new[] { new Sprite(), new(), new() } };
+        player = (inventar = Make<Inventar>("Player", null, 0, 0, typeof(Collider))).gameObject;
+        player.tag = "Player";
+        camera = Make<Camera>("Main Camera", player.transform).transform;
+        camera.gameObject.tag = "MainCamera";
+        far = Make<DZLodSystem>("Far House", null, 0, 100).gameObject;
+        clouds = Make<Renderer>("Clouds", null, 0, 0, typeof(MoveCloudes)).sharedMaterial = new Material();
+        battery = Pickup("Battery", 0, 10, Charged_Battery);
+        key = Pickup("Key", -5, 5, Silver_Key);
+        bomb = Pickup("Bomb", 20, 0, Bomb_with_a_clock);
+        final = new GameObject("Final Cat Scene");
+        radio = Make<Collider>("Radio", null, -10, 0, typeof(RadioStationInteractive)).gameObject;
+        Engine.Set(radio.GetComponent<RadioStationInteractive>(), "_finalCatScene", final.transform);
+        pointA = Make<SavePoint>("Save A", null, 0, 20, typeof(Collider));
+        pointB = Make<SavePoint>("Save B", null, 0, -20, typeof(Collider));
+        Engine.Set(pointA, "_activateOther", new[] { pointB });
+        Engine.Set(pointB, "_activateOther", new[] { pointA });
 
         var canvas = Make<RectTransform>("Canvas", null);
-        s.appName = Make<Text>("App Name", canvas, 0, 0, typeof(AppNameToText));
-        s.messages = Make<Text>("Messages", canvas, 0, 0, typeof(UISystemMesseges));
-        s.actions = Make<TargetActivePanel>("Action Panel", canvas, 0, 0, typeof(RectTransform)).transform;
-        Make<Text>("Label", Make<Button>("Button", s.actions, 0, 0, typeof(RectTransform), typeof(Image)).transform);
+        appName = Make<Text>("App Name", canvas, 0, 0, typeof(AppNameToText));
+        messages = Make<Text>("Messages", canvas, 0, 0, typeof(UISystemMesseges));
+        actions = Make<RectTransform>("Action Panel", canvas, 0, 0, typeof(TargetActivePanel));
+        Make<Text>("Label", Make<Button>("Button", actions, 0, 0, typeof(RectTransform), typeof(Image)).transform);
         var modal = Make<DZModalWindow>("Modal", canvas);
-        s.yes = Make<Button>("Yes", modal.transform);
-        s.no = Make<Button>("No", modal.transform);
-        Engine.Set(modal, "_yesBtn", s.yes, "_noBtn", s.no);
-        s.loading = Make<Transform>("Loading", canvas).gameObject;
-        s.loading.SetActive(false);
-        s.toScene1 = Make<Button>("To Scene 1", canvas, 0, 0, typeof(LoadSceneBtn));
-        s.toScene2 = Make<Button>("To Scene 2", canvas, 0, 0, typeof(LoadSceneBtn));
-        Engine.Set(s.toScene2.GetComponent<LoadSceneBtn>(), "_sceneIndex", 2, "_activateObjOnLoad", s.loading);
+        yes = Make<Button>("Yes", modal.transform);
+        no = Make<Button>("No", modal.transform);
+        Engine.Set(modal, "_yesBtn", yes, "_noBtn", no);
+        loading = Make<Transform>("Loading", canvas).gameObject;
+        loading.SetActive(false);
+        toScene1 = Make<Button>("To Scene 1", canvas, 0, 0, typeof(LoadSceneBtn));
+        toScene2 = Make<Button>("To Scene 2", canvas, 0, 0, typeof(LoadSceneBtn));
+        Engine.Set(toScene2.GetComponent<LoadSceneBtn>(), "_sceneIndex", 2, "_activateObjOnLoad", loading);
         var help = Make<UIHelpCompas>("Compas", canvas);
         var panel = Make<Transform>("Compas Panel", help.transform);
-        s.compas = Make<RectTransform>("Arrow", panel);
-        s.marker = Make<RectTransform>("Marker", panel);
-        s.distance = Make<Text>("Distance", panel);
-        Engine.Set(help, "_panel", panel, "_compas", s.compas, "_targetIndicator", s.marker, "_distanseText", s.distance,
-            "_targetMax", Make<Transform>("Max", null, 0, 30), "_targetBomb", s.bomb.transform, "_targetGate", Make<Transform>("Gate", null, -40, 0));
-        return s;
+        compas = Make<RectTransform>("Arrow", panel);
+        marker = Make<RectTransform>("Marker", panel);
+        distance = Make<Text>("Distance", panel);
+        Engine.Set(help, "_panel", panel, "_compas", compas, "_targetIndicator", marker, "_distanseText", distance,
+            "_targetMax", Make<Transform>("Max", null, 0, 30), "_targetBomb", bomb.transform, "_targetGate", Make<Transform>("Gate", null, -40, 0));
     }
 
     // What physics sends to both objects as the player walks into or out of a trigger.

@@ -14,10 +14,7 @@ public class Inventar : MonoBehaviour
 
     public void AddObjects(GOTypes type, int count)
     {
-        // A key stays when its count drops to 0.
-        int have;
-        allObjects.TryGetValue(type, out have);
-        allObjects[type] = have + count;
+        allObjects[type] = allObjects.GetValueOrDefault(type) + count;
     }
 
     public static Sprite GetIcon(GOTypes type)

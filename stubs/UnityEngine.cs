@@ -20,7 +20,6 @@ public class Object
     public static bool operator !=(Object a, Object b) => !(a == b);
     internal Object Copy() => (Object)MemberwiseClone();
 
-    // A deep copy of the object with its components and children.
     public static T Instantiate<T>(T original) where T : Object
     {
         var go = original as GameObject ?? (original as Component).gameObject;
@@ -34,10 +33,7 @@ public class Object
         go.transform.children.ToList().ForEach(c => Destroy(c.gameObject));
         go.transform.SetParent(null);
         foreach (var b in go.components.OfType<MonoBehaviour>())
-        {
             Engine.Call(b, "OnDestroy");
-            Engine.timers.RemoveAll(t => t.target == b);
-        }
         go.components.ForEach(c => c.destroyed = true);
         go.destroyed = Engine.objects.Remove(go);
     }
@@ -45,7 +41,7 @@ public class Object
 
 public sealed class GameObject : Object
 {
-    internal List<Component> components = new List<Component>();
+    internal List<Component> components = new();
     public string tag;
     public bool activeSelf { get; private set; } = true;
     public Transform transform => GetComponent<Transform>();
@@ -55,12 +51,13 @@ public sealed class GameObject : Object
     {
         this.name = name;
         Engine.objects.Add(this);
-        AddComponent(components.Contains(typeof(RectTransform)) ? typeof(RectTransform) : typeof(Transform));
-        foreach (var t in components.Except(new[] { typeof(Transform), typeof(RectTransform) }))
-            AddComponent(t);
+        var transform = components.Contains(typeof(RectTransform)) ? typeof(RectTransform) : typeof(Transform);
+        foreach (var t in components.Except(new[] { typeof(Transform), typeof(RectTransform) }).Prepend(transform))
+            this.components.Add((Component)Activator.CreateInstance(t, true));
+        this.components.ForEach(c => c.gameObject = this);
     }
 
-    // A copy's behaviours start anew, and its buttons have none of the original's runtime listeners.
+    // A copy's behaviours start anew; its buttons keep no runtime listeners.
     internal GameObject CopyUnder(Transform parent)
     {
         var copy = (GameObject)Copy();
@@ -74,18 +71,10 @@ public sealed class GameObject : Object
             if (c is UI.Button button)
                 button.onClick = new UI.Button.ButtonClickedEvent();
         }
-        copy.transform.children = new List<Transform>();
+        copy.transform.children = new();
         copy.transform.SetParent(parent);
         transform.children.ForEach(c => c.gameObject.CopyUnder(copy.transform));
         return copy;
-    }
-
-    public Component AddComponent(Type type)
-    {
-        var c = (Component)Activator.CreateInstance(type, true);
-        c.gameObject = this;
-        components.Add(c);
-        return c;
     }
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
@@ -109,7 +98,7 @@ public class Component : Object
 
 public class Transform : Component
 {
-    internal List<Transform> children = new List<Transform>();
+    internal List<Transform> children = new();
     public Vector3 localPosition, localScale = Vector3.one, eulerAngles;
     public Transform parent { get; private set; }
     public int childCount => children.Count;
@@ -143,12 +132,12 @@ public class Camera : Component
 {
     public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
 
-    // A 1920x1080 screen with a 60 degree vertical field of view.
+    // A 1920x1080 screen, 60 degrees high.
     public Vector3 WorldToScreenPoint(Vector3 point)
     {
         var p = transform.InverseTransformPoint(point);
         float f = 540 / MathF.Tan(MathF.PI / 6);
-        return new Vector3(960 + p.x / p.z * f, 540 + p.y / p.z * f, p.z);
+        return new(960 + p.x / p.z * f, 540 + p.y / p.z * f, p.z);
     }
 }
 
@@ -156,18 +145,13 @@ public struct Vector3
 {
     public float x, y, z;
     public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
-    public override string ToString() => $"({x}, {y}, {z})";
-    public static Vector3 zero => default;
-    public static Vector3 one => new Vector3(1, 1, 1);
-    public static Vector3 right => new Vector3(1, 0, 0);
-    public static Vector3 up => new Vector3(0, 1, 0);
-    public static Vector3 forward => new Vector3(0, 0, 1);
+    public static readonly Vector3 zero = default, one = new(1, 1, 1), right = new(1, 0, 0), up = new(0, 1, 0), forward = new(0, 0, 1);
     public float magnitude => ((N.Vector3)this).Length();
     public static Vector3 operator +(Vector3 a, Vector3 b) => (N.Vector3)a + (N.Vector3)b;
     public static Vector3 operator -(Vector3 a, Vector3 b) => (N.Vector3)a - (N.Vector3)b;
     public static Vector3 operator *(Vector3 a, float k) => (N.Vector3)a * k;
-    public static implicit operator N.Vector3(Vector3 v) => new N.Vector3(v.x, v.y, v.z);
-    public static implicit operator Vector3(N.Vector3 v) => new Vector3(v.X, v.Y, v.Z);
+    public static implicit operator N.Vector3(Vector3 v) => new(v.x, v.y, v.z);
+    public static implicit operator Vector3(N.Vector3 v) => new(v.X, v.Y, v.Z);
     public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
     public void Normalize() => this = magnitude > 1e-5f ? (N.Vector3)this / magnitude : zero;
     public static float Angle(Vector3 from, Vector3 to) => MathF.Acos(Math.Clamp(N.Vector3.Dot(from, to) / (from.magnitude * to.magnitude), -1, 1)) * 180 / MathF.PI;
@@ -186,7 +170,7 @@ public static class Random
 
 public class Material : Object
 {
-    Dictionary<string, Vector2> _offsets = new Dictionary<string, Vector2>();
+    Dictionary<string, Vector2> _offsets = new();
     public void SetTextureOffset(string property, Vector2 offset) => _offsets[property] = offset;
     public Vector2 GetTextureOffset(string property) => _offsets.GetValueOrDefault(property);
 }
@@ -200,15 +184,12 @@ public class Collider : Component { }
 
 public class Sprite : Object { }
 
-public class ScriptableObject : Object
-{
-    public static T CreateInstance<T>() where T : ScriptableObject, new() => new T();
-}
+public class ScriptableObject : Object { }
 
 public static class Resources
 {
-    // The host's part: what a build puts under a Resources folder, by path.
-    public static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+    // The host's part: what a build puts in Resources.
+    public static readonly Dictionary<string, Object> assets = new();
     public static T Load<T>(string path) where T : Object => assets.GetValueOrDefault(path) as T;
 }
 
@@ -219,7 +200,7 @@ public static class Application
 
 public static class PlayerPrefs
 {
-    internal static readonly Dictionary<string, int> values = new Dictionary<string, int>();
+    internal static readonly Dictionary<string, int> values = new();
     public static void SetInt(string key, int value) => values[key] = value;
     public static int GetInt(string key) => values.GetValueOrDefault(key);
     public static void Save() { }
@@ -233,33 +214,29 @@ public class MonoBehaviour : Component
     public void CancelInvoke(string methodName) => Engine.timers.RemoveAll(t => t.target == this && t.method == methodName);
 }
 
-// The host's part: plays frames over the scene's objects as the Unity player does.
+// The host's part, as the Unity player plays a scene.
 public static class Engine
 {
-    public static readonly List<GameObject> objects = new List<GameObject>();
-    internal static readonly List<Timer> timers = new List<Timer>();
+    public static readonly List<GameObject> objects = new();
+    internal static readonly List<Timer> timers = new();
     internal static double time;
-    internal record Timer(MonoBehaviour target, string method, float rate)
-    {
-        public double due;
-    }
+    internal record Timer(MonoBehaviour target, string method, float rate) { public double due; }
 
-    // Drops the old scene, as loading another one does.
     public static void NewScene()
     {
         objects.Where(o => o.transform.parent == null).ToList().ForEach(Object.Destroy);
         PlayerPrefs.values.Clear();
+        timers.Clear();
     }
 
-    // Fills serialized fields as loading a scene does: field name, value, and so on.
+    // Fills serialized fields: name, value, name, value...
     public static void Set(Object target, params object[] fieldsAndValues)
     {
         for (int i = 0; i < fieldsAndValues.Length; i += 2)
             target.GetType().GetField((string)fieldsAndValues[i], Instance | NonPublic).SetValue(target, fieldsAndValues[i + 1]);
     }
 
-    // 50 frames a second: Awake, then Start once, FixedUpdate and Update on active behaviours; then
-    // the due timers, which go on while their object is inactive.
+    // 50 frames a second; timers go on while their object is inactive.
     public static void Run(float seconds)
     {
         for (int n = (int)Math.Round(seconds * 50); n > 0; n--, time += 0.02)
@@ -274,7 +251,7 @@ public static class Engine
                 foreach (var b in all.Where(live))
                     Call(b, name);
             foreach (var t in timers.Where(t => t.due <= time + 1e-4).ToList())
-                if (timers.Contains(t))
+                if (timers.Contains(t) && t.target)
                 {
                     if (t.rate > 0)
                         t.due += t.rate;
@@ -285,7 +262,7 @@ public static class Engine
         }
     }
 
-    // Messages reach private methods of the class or its bases, most-derived first.
+    // Reaches private methods of the class or its bases, most-derived first.
     internal static void Call(MonoBehaviour b, string name, object arg = null)
     {
         for (var t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)

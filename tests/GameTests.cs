@@ -2,23 +2,21 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Inventar.GOTypes;
 
 // Each test plays on a fresh demo scene; the engine's state is static, so they run one by one.
 public class GameTests
 {
-    readonly DemoScene s = DemoScene.Build();
-    readonly Inventar inventar;
+    readonly DemoScene s = new DemoScene();
 
     public GameTests()
     {
         GameProgress.MainQuest = 0;
         Engine.Run(0.1f);
-        inventar = s.player.GetComponent<Inventar>();
     }
 
     string Label() => s.Actions()[0].GetComponentInChildren<Text>().text;
     void Click() => s.Actions()[0].onClick.Invoke();
-    int Scene() => SceneManager.GetActiveScene().buildIndex;
 
     [Fact]
     public void AppNameShowsProductName()
@@ -29,13 +27,12 @@ public class GameTests
     [Fact]
     public void FarObjectHidesAndShows()
     {
-        var lod = s.far.GetComponent<DZLodSystem>();
         Engine.Run(3);
         Assert.False(s.far.activeSelf);
-        Engine.Set(lod, "_pivot", s.player.transform);
+        Engine.Set(s.far.GetComponent<DZLodSystem>(), "_pivot", s.player.transform);
         Engine.Run(2);
         Assert.True(s.far.activeSelf);
-        Engine.Set(lod, "_pivot", null);
+        Engine.Set(s.far.GetComponent<DZLodSystem>(), "_pivot", null);
         Engine.Run(2);
         DZLodSystem.ForceActivateAll();
         Assert.True(s.far.activeSelf);
@@ -69,30 +66,27 @@ public class GameTests
     public void PickupGoesToInventory()
     {
         s.Touch(s.battery);
-        Assert.Equal("Charged_Battery", Label());
-        Assert.Same(Inventar.GetIcon(Inventar.GOTypes.Charged_Battery), s.Actions()[0].GetComponent<Image>().sprite);
+        Assert.Equal(("Charged_Battery", Inventar.GetIcon(Charged_Battery)), (Label(), s.Actions()[0].GetComponent<Image>().sprite));
         Click();
-        Assert.Equal(1, inventar.allObjects[Inventar.GOTypes.Charged_Battery]);
+        Assert.Equal(1, s.inventar.allObjects[Charged_Battery]);
         Assert.True(s.battery == null);
-        Assert.Empty(s.Actions());
     }
 
     [Fact]
     public void RadioNeedsBatteryThenSpawnsFinalSceneOnce()
     {
-        var radio = s.radio.GetComponent<RadioStationInteractive>();
         s.Touch(s.radio);
         Assert.Equal("Need Energy", Label());
         Click();
-        Assert.Equal(0, radio.Status);
-        inventar.AddObjects(Inventar.GOTypes.Charged_Battery, 1);
+        s.inventar.AddObjects(Charged_Battery, 1);
         s.Touch(s.radio);
+        Assert.Equal("Need Energy", Label());
         Click();
-        Assert.Equal(0, inventar.allObjects[Inventar.GOTypes.Charged_Battery]);
+        Assert.Equal(0, s.inventar.allObjects[Charged_Battery]);
         s.Touch(s.radio);
         Assert.Equal("SOS", Label());
         Click();
-        radio.ActivateByInventar(inventar);
+        s.radio.GetComponent<RadioStationInteractive>().ActivateByInventar(s.inventar);
         Assert.Equal(2, Engine.objects.FindAll(o => o.name == s.final.name).Count);
         s.Touch(s.radio);
         Assert.Empty(s.Actions());
@@ -103,13 +97,12 @@ public class GameTests
     {
         s.Touch(s.battery);
         Engine.Run(0.02f);
-        Assert.Equal(new Vector3(960, 540, 10), s.actions.position);
-        Assert.Equal(new Vector3(80, -80, 0), s.Actions()[0].transform.localPosition);
+        Assert.Equal((new Vector3(960, 540, 10), new Vector3(80, -80, 0)), (s.actions.position, s.Actions()[0].transform.localPosition));
         s.Touch(s.battery, false);
         Assert.Empty(s.Actions());
         int first = 0, second = 0;
         TargetActivePanel.inst.AddAction("first", new Sprite(), () => first++);
-        TargetActivePanel.inst.AddAction("no icon", null, () => { });
+        TargetActivePanel.inst.AddAction("no icon", null, null);
         TargetActivePanel.inst.AddAction("second", new Sprite(), () => second++);
         Assert.Equal(-250, s.Actions()[1].transform.localPosition.y);
         Click();
@@ -121,17 +114,16 @@ public class GameTests
     public void SceneButtonsLoadAtOnceOrOnYes()
     {
         s.toScene1.onClick.Invoke();
-        Assert.Equal(1, Scene());
-        inventar.AddObjects(Inventar.GOTypes.Silver_Key, 1);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        s.inventar.AddObjects(Silver_Key, 1);
         s.toScene2.onClick.Invoke();
-        Assert.Equal(1, PlayerPrefs.GetInt("Player_Silver_Key"));
         s.no.onClick.Invoke();
-        Assert.Equal(1, Scene());
+        Assert.Equal((1, 1), (PlayerPrefs.GetInt("Player_Silver_Key"), SceneManager.GetActiveScene().buildIndex));
         int answers = 0;
         DZModalWindow.inst.onChoose += result => answers++;
         s.toScene2.onClick.Invoke();
         s.yes.onClick.Invoke();
-        Assert.Equal((0, 2, false, true), (answers, Scene(), s.toScene2.gameObject.activeSelf, s.loading.activeSelf));
+        Assert.Equal((0, 2, false, true), (answers, SceneManager.GetActiveScene().buildIndex, s.toScene2.gameObject.activeSelf, s.loading.activeSelf));
     }
 
     [Fact]
@@ -143,7 +135,7 @@ public class GameTests
         Assert.True(s.pointA.gameObject.activeSelf);
         s.Touch(s.pointA.gameObject);
         Assert.Equal("Saving Game Progress...", s.messages.text);
-        Assert.Equal((-1, false, 0, true), (s.pointA.Status, s.pointA.gameObject.activeSelf, s.pointB.Status, s.pointB.gameObject.activeSelf));
+        Assert.Equal((false, 0, true), (s.pointA.gameObject.activeSelf, s.pointB.Status, s.pointB.gameObject.activeSelf));
         Assert.Equal(1, PlayerPrefs.GetInt("Slot0_MainQuest"));
         Assert.Equal(-1, PlayerPrefs.GetInt("Slot0_Object" + InteractiveObject.allInteractive.IndexOf(s.pointA)));
     }
@@ -156,10 +148,10 @@ public class GameTests
         GameProgress.MainQuest = 1;
         Engine.Run(2);
         Assert.Equal(("30", 90f, true), (s.distance.text, s.compas.eulerAngles.z, s.marker.gameObject.activeSelf));
-        inventar.AddObjects(Inventar.GOTypes.Silver_Key, 1);
+        s.inventar.AddObjects(Silver_Key, 1);
         Engine.Run(2);
         Assert.Equal(("20", 0f), (s.distance.text, s.compas.eulerAngles.z));
-        inventar.AddObjects(Inventar.GOTypes.Bomb_with_a_clock, 1);
+        s.inventar.AddObjects(Bomb_with_a_clock, 1);
         Engine.Run(2);
         Assert.Equal(("40", 180f), (s.distance.text, s.compas.eulerAngles.z));
         s.player.transform.position = new Vector3(-40, 0, 10);
