@@ -3,28 +3,28 @@ using UnityEngine;
 
 public abstract class InteractiveObject : MonoBehaviour
 {
-    public static List<InteractiveObject> allInteractive = new List<InteractiveObject>();
-    public int Status { get; protected set; }
+	public static List<InteractiveObject> allInteractive = new List<InteractiveObject>();
+	public int Status { get; protected set; }
 
-    void Awake()
-    {
-        allInteractive.Add(this);
-    }
+	void Awake()
+	{
+		allInteractive.Add(this);
+	}
 
-    void OnDestroy()
-    {
-        allInteractive.Remove(this);
-    }
+	void OnDestroy()
+	{
+		allInteractive.Remove(this);
+	}
 
-    public virtual void ActivateByInventar(Inventar inventar)
-    {
-    }
+	public virtual void ActivateByInventar(Inventar inventar)
+	{
+	}
 
-    public virtual void InitStatus(int status = 0)
-    {
-        Status = status;
-    }
+	public virtual void InitStatus(int status = 0)
+	{
+		Status = status;
+	}
 
-    public abstract string GetName();
-    public abstract Sprite GetIcon();
+	public abstract string GetName();
+	public abstract Sprite GetIcon();
 }
