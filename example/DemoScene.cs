@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,7 +14,7 @@ public class DemoScene
 	public SavePoint pointA, pointB;
 	public Transform camera, actions, compas, marker;
 
-	static T Make<T>(string name, Transform parent, float x = 0, float z = 0, params Type[] more)
+	static T Make<T>(string name, Transform parent, float x = 0, float z = 0, params System.Type[] more)
 	{
 		var o = new GameObject(name, more.Append(typeof(T)).ToArray());
 		o.transform.SetParent(parent);
@@ -74,7 +73,7 @@ public class DemoScene
 			"_targetMax", Make<Transform>("Max", null, 0, 30), "_targetBomb", bomb.transform, "_targetGate", Make<Transform>("Gate", null, -40, 0));
 	}
 
-	// What physics sends to both objects as the player walks into or out of a trigger.
+	// As physics does, both objects hear of the trigger.
 	public void Touch(GameObject other, bool enter = true)
 	{
 		string message = enter ? "OnTriggerEnter" : "OnTriggerExit";
@@ -82,7 +81,7 @@ public class DemoScene
 		other.SendMessage(message, player.GetComponent<Collider>());
 	}
 
-	// The action panel's buttons that are shown.
+	// The shown action buttons.
 	public Button[] Actions() => Enumerable.Range(0, actions.childCount).Select(actions.GetChild)
 		.Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<Button>()).ToArray();
 }

@@ -14,7 +14,7 @@ public class Object
 {
 	public string name;
 	internal bool destroyed;
-	public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
+	public static implicit operator bool(Object o) => o is not null && !o.destroyed;
 	public static bool operator ==(Object a, Object b) => a ? ReferenceEquals(a, b) : !b;
 	public static bool operator !=(Object a, Object b) => !(a == b);
 	internal Object Copy() => (Object)MemberwiseClone();
@@ -34,7 +34,8 @@ public class Object
 		foreach (var b in go.components.OfType<MonoBehaviour>())
 			Engine.Call(b, "OnDestroy");
 		go.components.ForEach(c => c.destroyed = true);
-		go.destroyed = Engine.objects.Remove(go);
+		go.destroyed = true;
+		Engine.objects.Remove(go);
 	}
 }
 
@@ -44,7 +45,7 @@ public sealed class GameObject : Object
 	public string tag;
 	public bool activeSelf { get; private set; } = true;
 	public Transform transform => GetComponent<Transform>();
-	internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+	internal bool activeInHierarchy => activeSelf && (transform.parent?.gameObject.activeInHierarchy ?? true);
 
 	public GameObject(string name, params Type[] components)
 	{
@@ -199,7 +200,7 @@ public static class Application
 
 public static class PlayerPrefs
 {
-	internal static readonly Dictionary<string, int> values = new();
+	static readonly Dictionary<string, int> values = new();
 	public static void SetInt(string key, int value) => values[key] = value;
 	public static int GetInt(string key) => values.GetValueOrDefault(key);
 	public static void Save() { }
@@ -224,7 +225,6 @@ public static class Engine
 	public static void NewScene()
 	{
 		objects.Where(o => o.transform.parent == null).ToList().ForEach(Object.Destroy);
-		PlayerPrefs.values.Clear();
 		timers.Clear();
 	}
 

@@ -34,6 +34,7 @@ public class GameTests
 		Assert.True(s.far.activeSelf);
 		Engine.Set(s.far.GetComponent<DZLodSystem>(), "_pivot", null);
 		Engine.Run(2);
+		Assert.False(s.far.activeSelf);
 		DZLodSystem.ForceActivateAll();
 		Assert.True(s.far.activeSelf);
 		s.camera.gameObject.SetActive(false);
