@@ -6,6 +6,7 @@ using UnityEngine.SceneManagement;
 // The start: plays the engine's part on the demo scene, printing what each script did.
 var s = new DemoScene();
 void Say(params object[] what) => Console.WriteLine(string.Join(" ", what));
+int Scene() => SceneManager.GetActiveScene().buildIndex;
 Engine.Run(0.1f);
 UISystemMesseges.inst.ShowMessage("Welcome", 1);
 Say("App name:", s.appName.text, "| message:", s.messages.text);
@@ -22,18 +23,18 @@ foreach (var target in new[] { s.battery, s.radio, s.radio, s.radio, s.key, s.bo
 	Say(target.name + ":", s.Actions().Select(b => b.GetComponentInChildren<UnityEngine.UI.Text>().text + " at " + b.transform.localPosition.x + "," + b.transform.localPosition.y).FirstOrDefault());
 	s.Actions().FirstOrDefault()?.onClick.Invoke();
 	Engine.Run(2);
-	Say("  still there", (bool)target, "| inventory", string.Join(" ", s.inventar.allObjects), "| radio", s.radio.GetComponent<RadioStationInteractive>().Status,
+	Say("  still there", (bool)target, "| inventory", string.Join(" ", s.inventar.allObjects),
 		"| final scenes", Engine.objects.Count(o => o.name == s.final.name), "| compas", s.distance.text, "m at", s.compas.eulerAngles.z);
 }
 s.toScene1.onClick.Invoke();
-Say("Scene 1 button: scene", SceneManager.GetActiveScene().buildIndex);
+Say("Scene 1 button: scene", Scene());
 s.toScene2.onClick.Invoke();
 Say("Scene 2 button: asks", DZModalWindow.inst.gameObject.activeSelf, "| saved bombs", PlayerPrefs.GetInt("Player_Bomb_with_a_clock"));
 s.no.onClick.Invoke();
-Say("  No: scene", SceneManager.GetActiveScene().buildIndex);
+Say("  No: scene", Scene());
 s.toScene2.onClick.Invoke();
 s.yes.onClick.Invoke();
-Say("  Yes: scene", SceneManager.GetActiveScene().buildIndex, "| loading shown", s.loading.activeSelf);
+Say("  Yes: scene", Scene(), "| loading shown", s.loading.activeSelf);
 s.Touch(s.pointA.gameObject);
 Say("Save point A:", s.messages.text, "| A shown", s.pointA.gameObject.activeSelf, "| B status", s.pointB.Status);
 Say("Slot 0: MainQuest", PlayerPrefs.GetInt("Slot0_MainQuest"), "| statuses", string.Join(" ", InteractiveObject.allInteractive.Select((o, i) => PlayerPrefs.GetInt("Slot0_Object" + i))));

@@ -17,6 +17,7 @@ public class GameTests
 
 	string Label() => s.Actions()[0].GetComponentInChildren<Text>().text;
 	void Click() => s.Actions()[0].onClick.Invoke();
+	int Scene() => SceneManager.GetActiveScene().buildIndex;
 
 	[Fact]
 	public void AppNameShowsProductName()
@@ -98,7 +99,9 @@ public class GameTests
 		s.Touch(s.battery);
 		Engine.Run(0.02f);
 		Assert.Equal((new Vector3(960, 540, 10), new Vector3(80, -80, 0)), (s.actions.position, s.Actions()[0].transform.localPosition));
-		s.Touch(s.battery, false);
+		s.Touch(s.radio);
+		Assert.Equal("Need Energy", Label());
+		s.Touch(s.radio, false);
 		Assert.Empty(s.Actions());
 		int first = 0, second = 0;
 		TargetActivePanel.inst.AddAction("first", new Sprite(), () => first++);
@@ -114,29 +117,30 @@ public class GameTests
 	public void SceneButtonsLoadAtOnceOrOnYes()
 	{
 		s.toScene1.onClick.Invoke();
-		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+		Assert.Equal(1, Scene());
 		s.inventar.AddObjects(Silver_Key, 1);
 		s.toScene2.onClick.Invoke();
 		s.no.onClick.Invoke();
-		Assert.Equal((1, 1), (PlayerPrefs.GetInt("Player_Silver_Key"), SceneManager.GetActiveScene().buildIndex));
+		Assert.Equal((1, 1), (PlayerPrefs.GetInt("Player_Silver_Key"), Scene()));
 		int answers = 0;
 		DZModalWindow.inst.onChoose += result => answers++;
 		s.toScene2.onClick.Invoke();
 		s.yes.onClick.Invoke();
-		Assert.Equal((0, 2, false, true), (answers, SceneManager.GetActiveScene().buildIndex, s.toScene2.gameObject.activeSelf, s.loading.activeSelf));
+		Assert.Equal((0, 2, false, true), (answers, Scene(), s.toScene2.gameObject.activeSelf, s.loading.activeSelf));
 	}
 
 	[Fact]
 	public void SavePointSavesAndReopensTheOther()
 	{
 		GameProgress.MainQuest = 1;
+		s.inventar.AddObjects(Silver_Key, 2);
 		s.pointA.gameObject.SendMessage("OnTriggerEnter", s.radio.GetComponent<Collider>());
 		s.Touch(s.pointB.gameObject);
 		Assert.True(s.pointA.gameObject.activeSelf);
 		s.Touch(s.pointA.gameObject);
 		Assert.Equal("Saving Game Progress...", s.messages.text);
 		Assert.Equal((false, 0, true), (s.pointA.gameObject.activeSelf, s.pointB.Status, s.pointB.gameObject.activeSelf));
-		Assert.Equal(1, PlayerPrefs.GetInt("Slot0_MainQuest"));
+		Assert.Equal((1, 2), (PlayerPrefs.GetInt("Slot0_MainQuest"), PlayerPrefs.GetInt("Player_Silver_Key")));
 		Assert.Equal(-1, PlayerPrefs.GetInt("Slot0_Object" + InteractiveObject.allInteractive.IndexOf(s.pointA)));
 	}
 
