@@ -243,9 +243,15 @@ public static class Engine
 			var all = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 			bool live(MonoBehaviour b) => b && b.gameObject.activeInHierarchy;
 			foreach (var b in all.Where(b => !b.awoken && live(b)))
-				Call(b, "Awake", b.awoken = true);
+			{
+				b.awoken = true;
+				Call(b, "Awake");
+			}
 			foreach (var b in all.Where(b => !b.started && live(b)))
-				Call(b, "Start", b.started = true);
+			{
+				b.started = true;
+				Call(b, "Start");
+			}
 			foreach (var name in new[] { "FixedUpdate", "Update" })
 				foreach (var b in all.Where(live))
 					Call(b, name);
