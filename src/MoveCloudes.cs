@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class MoveCloudes : MonoBehaviour {
 
-    Material m;
+    Material _material;
     float _offset = 0;
 	// Use this for initialization
 	void Start () {
         // sharedMaterial scrolls every renderer that uses this material.
-        m = GetComponent<Renderer>().sharedMaterial;
+        _material = GetComponent<Renderer>().sharedMaterial;
         InvokeRepeating("Work", 0, .1f);
 	}
 
@@ -17,6 +17,6 @@ public class MoveCloudes : MonoBehaviour {
         _offset += 0.001f;
         if (_offset > 1)
             _offset--;
-        m.SetTextureOffset("_MainTex", new Vector2(_offset, 0));
+        _material.SetTextureOffset("_MainTex", new Vector2(_offset, 0));
     }
 }

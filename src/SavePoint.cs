@@ -15,8 +15,8 @@ public class SavePoint : InteractiveObject
         {
             UISystemMesseges.inst.ShowMessage("Saving Game Progress...", 2);
             InitStatus(-1);
-            foreach (var i in _activateOther)
-                i.InitStatus(0);
+            foreach (var point in _activateOther)
+                point.InitStatus(0);
             GameProgress.SaveSlot(0);
         }
     }
