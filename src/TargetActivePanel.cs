@@ -53,7 +53,7 @@ public class TargetActivePanel : MonoBehaviour
     {
         if (icon == null)
             return;
-        Transform btn = Instantiate<Transform>(_baseButton);
+        Transform btn = Instantiate(_baseButton);
         btn.SetParent(_baseButton.parent);
         btn.gameObject.SetActive(true); 
         btn.GetComponentInChildren<Text>().text = name;
